@@ -1,0 +1,342 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using System.Data.SQLite;
+using Ini;
+using System.Net.Http;
+
+using SolneVan.Properties;
+using System.Diagnostics;
+
+namespace SolneVan
+{
+    public partial class Form3 : Form
+    {
+        private void btnDeleteTeam_Click(object sender, EventArgs e)
+        {
+            try
+            {            
+                string dB = "data source=" + Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\Evvidex Volleyball Scoreboard\\team_db.db;";
+
+                using (SQLiteConnection con = new SQLiteConnection(dB))
+                {
+                    SQLiteCommand cmd = new SQLiteCommand(con);
+                    con.Open();
+
+
+                    cmd.CommandText = "DELETE FROM team WHERE name=@name";
+                    // Every row with this name is deleted; with no selection the ToString call
+                    // throws and the whole delete is silently skipped.
+                    cmd.Parameters.AddWithValue("@name", listBox2.SelectedItem.ToString());
+                    cmd.ExecuteNonQuery();
+
+                    // Called inside the using block so the list is refreshed only after a delete
+                    // that did not throw.
+                    GetTeams();
+
+                }
+            }
+            catch { }
+        }
+
+        private void btnSelectTeamHome_Click(object sender, EventArgs e)
+        {
+            pnlSelectTeam.Visible = true;
+            selectedTeamIsHome = true;
+        }
+
+        private void btnSelectTeamAway_Click(object sender, EventArgs e)
+        {
+            pnlSelectTeam.Visible = true;
+            selectedTeamIsHome = false;
+        }
+
+        private void btnSelectTeamClose_Click(object sender, EventArgs e)
+        {
+            pnlSelectTeam.Visible = false;
+        }
+
+        /// <summary>
+        /// With nothing selected, SelectedItem.ToString throws and the outer catch leaves the panel
+        /// open and the fields unchanged.
+        /// </summary>
+        private void btnSelectTeam_Click(object sender, EventArgs e)
+        {
+
+            try
+            {
+                // selectedTeamIsHome is set by whichever select button opened the panel and
+                // decides which side receives the choice.
+                if (selectedTeamIsHome == true)
+                {
+                    txtHome.Text = listBox3.SelectedItem.ToString();
+                    try
+                    {
+
+                        // The logo file is named after the team, e.g. "Eagles" loads
+                        // logo\Eagles.png; a missing or unreadable file falls to the catch below
+                        // and shows the default ball image.
+                        pictureBox14.Image = Image.FromFile(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\Evvidex Volleyball Scoreboard\\logo\\" + txtHome.Text + ".png");
+                        // Both boxes share one Image instance, so disposing one would break the
+                        // other.
+                        pictureBox8.Image = pictureBox14.Image;
+
+                        try
+                        {
+                            Form1 frm1 = (Form1)Application.OpenForms["Form1"];
+                            frm1.pictureBox39.Image = pictureBox14.Image;
+                        }
+                        catch { }
+                    }
+                    catch
+                    {
+                        pictureBox14.Image = Resources.volleyballNew;
+                        pictureBox8.Image = Resources.volleyballNew;
+                        try
+                        {
+                            Form1 frm1 = (Form1)Application.OpenForms["Form1"];
+                            frm1.pictureBox39.Image = pictureBox14.Image;
+                        }
+                        catch { }
+                    }
+                }
+                else
+                {
+                    txtAway.Text = listBox3.SelectedItem.ToString();
+                    try
+                    {
+
+                        pictureBox15.Image = Image.FromFile(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\Evvidex Volleyball Scoreboard\\logo\\" + txtAway.Text + ".png");
+                        pictureBox10.Image = pictureBox15.Image;
+
+                        try
+                        {
+                            Form1 frm1 = (Form1)Application.OpenForms["Form1"];
+                            frm1.pictureBox40.Image = pictureBox15.Image;
+                        }
+                        catch { }
+                    }
+                    catch
+                    {
+                        pictureBox15.Image = Resources.volleyballNew;
+                        pictureBox10.Image = Resources.volleyballNew;
+
+                        try
+                        {
+                            Form1 frm1 = (Form1)Application.OpenForms["Form1"];
+                            frm1.pictureBox40.Image = pictureBox15.Image;
+                        }
+                        catch { }
+                    }
+                }
+
+                pnlSelectTeam.Visible = false;
+            }
+            catch { }
+        }
+        private void DBConfig()
+        {
+            // The logo folder is created first, since the database file is written into its
+            // parent, which this call also creates.
+            if (!Directory.Exists(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Evvidex Volleyball Scoreboard/logo"))
+            {
+                Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Evvidex Volleyball Scoreboard/logo");
+            }
+            // The bundled database is copied only when none exists, so the user's edited teams are
+            // never overwritten.
+            if (!File.Exists(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\Evvidex Volleyball Scoreboard\\team_db.db"))
+            {
+                File.WriteAllBytes(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Evvidex Volleyball Scoreboard/team_db.db", Resources.team_db);
+            }
+
+            GetTeams();
+        }
+    
+        private void btnTimeOutPlusHome_Click(object sender, EventArgs e)
+        {
+            // The text is compared as a string, so the count stays between 0 and 9 only while the
+            // box holds a plain digit; any other text makes Convert.ToInt32 throw.
+            if (txtTimeOutHome.Text != "9")
+            txtTimeOutHome.Text = (Convert.ToInt32(txtTimeOutHome.Text) + 1).ToString();
+        }
+
+        private void btnTimeOutPlusAway_Click(object sender, EventArgs e)
+        {
+            if (txtTimeOutAway.Text != "9")
+                txtTimeOutAway.Text = (Convert.ToInt32(txtTimeOutAway.Text) + 1).ToString();
+        }
+
+        private void btnTimeOutMinusHome_Click(object sender, EventArgs e)
+        {
+            if (txtTimeOutHome.Text != "0")
+                txtTimeOutHome.Text = (Convert.ToInt32(txtTimeOutHome.Text) - 1).ToString();
+        }
+
+        private void btnTimeOutMinusAway_Click(object sender, EventArgs e)
+        {
+            if (txtTimeOutAway.Text != "0")
+                txtTimeOutAway.Text = (Convert.ToInt32(txtTimeOutAway.Text) - 1).ToString();
+        }
+
+        /// <summary>
+        /// Every change to the count, from the buttons or typing, is copied to the main display; if
+        /// Form1 is not open the cast target is null and the exception is ignored.
+        /// </summary>
+        private void txtTimeOutHome_TextChanged(object sender, EventArgs e)
+        {
+            try
+            {
+                Form1 frm1 = (Form1)Application.OpenForms["Form1"];
+                frm1.txtTimeOutHome.Text = txtTimeOutHome.Text;
+            }
+            catch { }
+        }
+
+        private void txtTimeOutAway_TextChanged(object sender, EventArgs e)
+        {
+            try
+            {
+                Form1 frm1 = (Form1)Application.OpenForms["Form1"];
+                frm1.txtTimeOutAway.Text = txtTimeOutAway.Text;
+            }
+            catch { }
+        }
+
+        private void btnUpdate_Click(object sender, EventArgs e)
+        {
+            Form10 f10 = new Form10();
+            f10.Show();
+        }
+
+        private void chkActivateWEBService_CheckedChanged(object sender, EventArgs e)
+        {
+            if (chkActivateWEBService.Checked)
+            {
+                grpWebService.Enabled = true;
+            }
+            else
+            {
+                grpWebService.Enabled = false;
+                // Stopping the timer here keeps uploads from continuing while the group is
+                // disabled and can no longer be used to stop them.
+                timer7_webServiceReg.Stop();
+                btnStartWEBService.Text = "Start";
+            }
+        }
+
+        private void timer7_webServiceReg_Tick(object sender, EventArgs e)
+        {
+            // Only unregistered runs count ticks; at 60 the service is shut off and the checkbox
+            // disabled, so it cannot be switched back on in this session.
+            if (registration == false) unregisteredCount += 1;
+
+            ToCloud();
+
+            // The upload still runs on the tick that reaches 60, so an unregistered session posts
+            // 60 times in total.
+            if (unregisteredCount >= 60)
+            {
+                chkActivateWEBService.Enabled = false;
+                // Unchecking here also fires CheckedChanged, which repeats the disable, stop and
+                // button reset; those steps are harmless to run twice.
+                chkActivateWEBService.Checked = false;
+                grpWebService.Enabled = false;
+                timer7_webServiceReg.Stop();
+                btnStartWEBService.Text = "Start";
+                lblRegisterWarning.Visible = true;
+            }
+        }
+
+        private void linkLabel5_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            try
+            {
+                Process.Start("http://www.vendor.example/livegamevolleyball.html");
+            }
+            catch { }
+        }
+
+        /// <summary>
+        /// async void, so the timer tick never waits for it; a slow post can overlap the next
+        /// tick's post.
+        /// </summary>
+        private async void ToCloud()
+        {
+            var values = new Dictionary<string, string>
+            {
+                {"domain", textBox3.Text},
+                {"a1", textBox27.Text},
+                {"a2", txtHome.Text},
+                {"a3", txtAway.Text},
+                {"a4", label1.Text},
+                {"a5", label32.Text},
+                {"a6", label35.Text},
+                {"a7", textBox1.Text},
+                {"a8", textBox55.Text},
+                {"a9", textBox68.Text},
+                {"a10", DateTime.Now.ToShortTimeString()}
+            };
+
+            try
+            {
+                var content = new FormUrlEncodedContent(values);
+                // The response body is read but not used; any network or HTTP failure is
+                // swallowed, so a failed upload only means that tick posts nothing and the next
+                // tick tries again.
+                var response = await remoteClient.PostAsync("https://www.vendor.example/cloud/upload.php", content);
+                var responseString = await response.Content.ReadAsStringAsync();
+            }
+            catch { }
+        }
+
+        private void btnStartWEBService_Click(object sender, EventArgs e)
+        {
+            IniFile ini = new IniFile(Environment.GetFolderPath(Environment.SpecialFolder.Personal).ToString() + "\\Evvidex Volleyball Scoreboard\\settings.ini");
+            textBox3.Text = ini.IniReadValue("Sets", "wsid");
+            // An ID shorter than four characters, including a missing key, gets a fresh
+            // eight-digit one that is saved so later runs reuse it.
+            if (textBox3.Text.Length < 4)
+            {
+                string webServiceID;
+                Random newRandom = new Random();
+                // Random.Next(0, 9) excludes its upper bound, so each of the eight characters is a
+                // digit from 0 to 8, giving an ID such as "40718263".
+                webServiceID = newRandom.Next(0, 9).ToString() + newRandom.Next(0, 9).ToString() + newRandom.Next(0, 9).ToString() + newRandom.Next(0, 9).ToString() + newRandom.Next(0, 9).ToString() + newRandom.Next(0, 9).ToString() + newRandom.Next(0, 9).ToString() + newRandom.Next(0, 9).ToString();
+                textBox3.Text = webServiceID;
+                ini.IniWriteValue("Sets", "wsid", webServiceID);
+            }
+
+            // The button caption doubles as the running state, so every place that stops the timer
+            // must also reset the text to "Start".
+            if (btnStartWEBService.Text == "Start")
+            {
+                timer7_webServiceReg.Start();
+                btnStartWEBService.Text = "Stop";
+            }
+            else
+            {
+                timer7_webServiceReg.Stop();
+                btnStartWEBService.Text = "Start";
+            }
+        }
+
+        private void btnCloseNewVersion_Click(object sender, EventArgs e)
+        {
+            pnlNewVersionAd.Visible = false;
+            IniFile ini = new IniFile(Environment.GetFolderPath(Environment.SpecialFolder.Personal).ToString() + "\\Evvidex Volleyball Scoreboard\\settings.ini");
+            // Storing the current version records that this version's notice was dismissed.
+            ini.IniWriteValue("Sets", "version", Application.ProductVersion.ToString());
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && components != null)
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+    }
+}

@@ -30,7 +30,7 @@ namespace SolneVan
 
                 try
                 {
-                    Ini.IniFile ini = new Ini.IniFile(Environment.GetFolderPath(Environment.SpecialFolder.Personal).ToString() + "\\Evvidex Volleyball Scoreboard\\settings.ini");
+                    Ini.IniFile ini = new Ini.IniFile(Environment.GetFolderPath(Environment.SpecialFolder.Personal).ToString() + "/Evvidex Volleyball Scoreboard/settings.ini");
                     ini.IniWriteValue("Font", "fonttype", "4");
 
                     Form1 fr = (Form1)Application.OpenForms["Form1"];
@@ -134,25 +134,25 @@ namespace SolneVan
         private void txtFreeText_Leave(object sender, EventArgs e)
         {
           
-            Ini.IniFile ini = new Ini.IniFile(Environment.GetFolderPath(Environment.SpecialFolder.Personal).ToString() + "\\Evvidex Volleyball Scoreboard\\settings.ini");
+            Ini.IniFile ini = new Ini.IniFile(Environment.GetFolderPath(Environment.SpecialFolder.Personal).ToString() + "/Evvidex Volleyball Scoreboard/settings.ini");
             ini.IniWriteValue("Labels", "upperhead", txtFreeText.Text);
         }
 
         private void numericUpDown4_ValueChanged(object sender, EventArgs e)
         {
-            Ini.IniFile ini = new Ini.IniFile(Environment.GetFolderPath(Environment.SpecialFolder.Personal).ToString() + "\\Evvidex Volleyball Scoreboard\\settings.ini");
+            Ini.IniFile ini = new Ini.IniFile(Environment.GetFolderPath(Environment.SpecialFolder.Personal).ToString() + "/Evvidex Volleyball Scoreboard/settings.ini");
             ini.IniWriteValue("Time", "timeout", numericUpDown4.Value.ToString());
         }
 
         private void numericUpDown5_ValueChanged(object sender, EventArgs e)
         {
-            Ini.IniFile ini = new Ini.IniFile(Environment.GetFolderPath(Environment.SpecialFolder.Personal).ToString() + "\\Evvidex Volleyball Scoreboard\\settings.ini");
+            Ini.IniFile ini = new Ini.IniFile(Environment.GetFolderPath(Environment.SpecialFolder.Personal).ToString() + "/Evvidex Volleyball Scoreboard/settings.ini");
             ini.IniWriteValue("Time", "periodinterval", numericUpDown5.Value.ToString());
         }
 
         private void radioShowTimer_CheckedChanged(object sender, EventArgs e)
         {
-            Ini.IniFile ini = new Ini.IniFile(Environment.GetFolderPath(Environment.SpecialFolder.Personal).ToString() + "\\Evvidex Volleyball Scoreboard\\settings.ini");
+            Ini.IniFile ini = new Ini.IniFile(Environment.GetFolderPath(Environment.SpecialFolder.Personal).ToString() + "/Evvidex Volleyball Scoreboard/settings.ini");
             if (radioShowTimer.Checked)
                 ini.IniWriteValue("ClockView", "show", "0");
             if (radioShowSystemClock.Checked)
@@ -163,7 +163,7 @@ namespace SolneVan
 
         private void cboxLanguage_SelectedValueChanged(object sender, EventArgs e)
         {
-            Ini.IniFile ini = new Ini.IniFile(Environment.GetFolderPath(Environment.SpecialFolder.Personal).ToString() + "\\Evvidex Volleyball Scoreboard\\settings.ini");
+            Ini.IniFile ini = new Ini.IniFile(Environment.GetFolderPath(Environment.SpecialFolder.Personal).ToString() + "/Evvidex Volleyball Scoreboard/settings.ini");
 
             if (cboxLanguage.GetItemText(cboxLanguage.SelectedItem) == "English")
             {
@@ -359,7 +359,7 @@ namespace SolneVan
                 Ini.IniFile ini = new Ini.IniFile(openFileDialog4.FileName);
                 if (ini.IniReadValue("Entrance", "usesettings") == "true")
                 {
-                    System.IO.File.Copy(openFileDialog4.FileName, Environment.GetFolderPath(Environment.SpecialFolder.Personal).ToString() + "\\Evvidex Volleyball Scoreboard\\settings.ini", true);
+                    System.IO.File.Copy(openFileDialog4.FileName, Environment.GetFolderPath(Environment.SpecialFolder.Personal).ToString() + "/Evvidex Volleyball Scoreboard/settings.ini", true);
                     MessageBox.Show(Resources.settingsWillBeActive);
                 }
             }
@@ -368,12 +368,12 @@ namespace SolneVan
 
         private void saveFileDialog3_FileOk(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            File.Copy(Environment.GetFolderPath(Environment.SpecialFolder.Personal).ToString() + "\\Evvidex Volleyball Scoreboard\\settings.ini", saveFileDialog3.FileName + ".ini");
+            File.Copy(Environment.GetFolderPath(Environment.SpecialFolder.Personal).ToString() + "/Evvidex Volleyball Scoreboard/settings.ini", saveFileDialog3.FileName + ".ini");
         }
 
         private void btnSaveTitles_Click(object sender, EventArgs e)
         {
-            Ini.IniFile ini = new Ini.IniFile(Environment.GetFolderPath(Environment.SpecialFolder.Personal).ToString() + "\\Evvidex Volleyball Scoreboard\\settings.ini");
+            Ini.IniFile ini = new Ini.IniFile(Environment.GetFolderPath(Environment.SpecialFolder.Personal).ToString() + "/Evvidex Volleyball Scoreboard/settings.ini");
             ini.IniWriteValue("Titles", "Set", txtSet.Text);
             grpSet.Text = txtSet.Text;
             try
@@ -467,7 +467,7 @@ namespace SolneVan
             {
                 Ini.IniFile ini = new Ini.IniFile(saveFileDialog4.FileName + ".ini");
                 ini.IniWriteValue("Team", "Name", txtHome.Text);
-                Ini.IniFile ini2 = new Ini.IniFile(Environment.GetFolderPath(Environment.SpecialFolder.Personal).ToString() + "\\Evvidex Volleyball Scoreboard\\settings.ini");
+                Ini.IniFile ini2 = new Ini.IniFile(Environment.GetFolderPath(Environment.SpecialFolder.Personal).ToString() + "/Evvidex Volleyball Scoreboard/settings.ini");
                 ini.IniWriteValue("Team", "Picture", ini2.IniReadValue("Pictures", "Home").ToString());
                 ini.IniWriteValue("Team", "Color", ini2.IniReadValue("Pictures", "Home Color").ToString());
                 importTeamData = 0;
@@ -476,7 +476,7 @@ namespace SolneVan
             {
                 Ini.IniFile ini = new Ini.IniFile(saveFileDialog4.FileName + ".ini");
                 ini.IniWriteValue("Team", "Name", txtAway.Text);
-                Ini.IniFile ini2 = new Ini.IniFile(Environment.GetFolderPath(Environment.SpecialFolder.Personal).ToString() + "\\Evvidex Volleyball Scoreboard\\settings.ini");
+                Ini.IniFile ini2 = new Ini.IniFile(Environment.GetFolderPath(Environment.SpecialFolder.Personal).ToString() + "/Evvidex Volleyball Scoreboard/settings.ini");
                 ini.IniWriteValue("Team", "Picture", ini2.IniReadValue("Pictures", "Away").ToString());
                 ini.IniWriteValue("Team", "Color", ini2.IniReadValue("Pictures", "Away Color").ToString());
                 importTeamData = 0;
@@ -624,7 +624,7 @@ namespace SolneVan
             {
                 timerControlBlock.Stop();
                 pnlBlock.Visible = false;
-                IniFile ini = new IniFile(Environment.GetFolderPath(Environment.SpecialFolder.Personal).ToString() + "\\Evvidex Volleyball Scoreboard\\settings.ini");
+                IniFile ini = new IniFile(Environment.GetFolderPath(Environment.SpecialFolder.Personal).ToString() + "/Evvidex Volleyball Scoreboard/settings.ini");
                 ini.IniWriteValue("Dynamics", "r", "0");
             }
         }
@@ -694,7 +694,7 @@ namespace SolneVan
                         bool elevated = principal.IsInRole(WindowsBuiltInRole.Administrator);
                         if (!elevated)
                         {
-                            IniFile ini3 = new IniFile(Environment.GetFolderPath(Environment.SpecialFolder.Personal).ToString() + "\\Evvidex Volleyball Scoreboard\\settings.ini");
+                            IniFile ini3 = new IniFile(Environment.GetFolderPath(Environment.SpecialFolder.Personal).ToString() + "/Evvidex Volleyball Scoreboard/settings.ini");
                             ini3.IniWriteValue("Dynamics", "web", "1");
 
                             RunElevated(System.Windows.Forms.Application.ExecutablePath);
@@ -902,7 +902,7 @@ namespace SolneVan
         {
             try
             {
-                string dbpath1 = "data source=" + Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\Evvidex Volleyball Scoreboard\\team_db.db;";
+                string dbpath1 = "data source=" + Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Evvidex Volleyball Scoreboard/team_db.db;";
 
                 using (SQLiteConnection con = new SQLiteConnection(dbpath1))
                 {
@@ -934,11 +934,11 @@ namespace SolneVan
 
             try
             {
-                string dbpath1 = "data source=" + Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\Evvidex Volleyball Scoreboard\\team_db.db;";
+                string dbpath1 = "data source=" + Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Evvidex Volleyball Scoreboard/team_db.db;";
 
                 using (SQLiteConnection con = new SQLiteConnection(dbpath1))
                 {
-                    if (imagePath != "") File.Copy(imagePath, Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\Evvidex Volleyball Scoreboard\\logo\\" + txtAddTeam.Text + ".png", true);
+                    if (imagePath != "") File.Copy(imagePath, Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Evvidex Volleyball Scoreboard/logo/" + txtAddTeam.Text + ".png", true);
 
                     SQLiteCommand cmd = new SQLiteCommand(con);
                     con.Open();
@@ -983,7 +983,7 @@ namespace SolneVan
         {
             try
             {
-                pictureBox16.Image = Image.FromFile(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\Evvidex Volleyball Scoreboard\\logo\\" + listBox2.SelectedItem.ToString() + ".png");
+                pictureBox16.Image = Image.FromFile(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Evvidex Volleyball Scoreboard/logo/" + listBox2.SelectedItem.ToString() + ".png");
             }
             catch
             {

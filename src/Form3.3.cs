@@ -9,6 +9,7 @@ using System.Net.Http;
 
 using SolneVan.Properties;
 using System.Diagnostics;
+using System.Net;
 
 namespace SolneVan
 {
@@ -18,7 +19,7 @@ namespace SolneVan
         {
             try
             {            
-                string dB = "data source=" + Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\Evvidex Volleyball Scoreboard\\team_db.db;";
+                string dB = "data source=" + Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Evvidex Volleyball Scoreboard/team_db.db;";
 
                 using (SQLiteConnection con = new SQLiteConnection(dB))
                 {
@@ -78,7 +79,7 @@ namespace SolneVan
                         // The logo file is named after the team, e.g. "Eagles" loads
                         // logo\Eagles.png; a missing or unreadable file falls to the catch below
                         // and shows the default ball image.
-                        pictureBox14.Image = Image.FromFile(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\Evvidex Volleyball Scoreboard\\logo\\" + txtHome.Text + ".png");
+                        pictureBox14.Image = Image.FromFile(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Evvidex Volleyball Scoreboard/logo/" + txtHome.Text + ".png");
                         // Both boxes share one Image instance, so disposing one would break the
                         // other.
                         pictureBox8.Image = pictureBox14.Image;
@@ -108,7 +109,7 @@ namespace SolneVan
                     try
                     {
 
-                        pictureBox15.Image = Image.FromFile(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\Evvidex Volleyball Scoreboard\\logo\\" + txtAway.Text + ".png");
+                        pictureBox15.Image = Image.FromFile(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Evvidex Volleyball Scoreboard/logo/" + txtAway.Text + ".png");
                         pictureBox10.Image = pictureBox15.Image;
 
                         try
@@ -146,7 +147,7 @@ namespace SolneVan
             }
             // The bundled database is copied only when none exists, so the user's edited teams are
             // never overwritten.
-            if (!File.Exists(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\Evvidex Volleyball Scoreboard\\team_db.db"))
+            if (!File.Exists(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Evvidex Volleyball Scoreboard/team_db.db"))
             {
                 File.WriteAllBytes(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Evvidex Volleyball Scoreboard/team_db.db", Resources.team_db);
             }
@@ -293,7 +294,7 @@ namespace SolneVan
 
         private void btnStartWEBService_Click(object sender, EventArgs e)
         {
-            IniFile ini = new IniFile(Environment.GetFolderPath(Environment.SpecialFolder.Personal).ToString() + "\\Evvidex Volleyball Scoreboard\\settings.ini");
+            IniFile ini = new IniFile(Environment.GetFolderPath(Environment.SpecialFolder.Personal).ToString() + "/Evvidex Volleyball Scoreboard/settings.ini");
             textBox3.Text = ini.IniReadValue("Sets", "wsid");
             // An ID shorter than four characters, including a missing key, gets a fresh
             // eight-digit one that is saved so later runs reuse it.
@@ -325,9 +326,161 @@ namespace SolneVan
         private void btnCloseNewVersion_Click(object sender, EventArgs e)
         {
             pnlNewVersionAd.Visible = false;
-            IniFile ini = new IniFile(Environment.GetFolderPath(Environment.SpecialFolder.Personal).ToString() + "\\Evvidex Volleyball Scoreboard\\settings.ini");
+            IniFile ini = new IniFile(Environment.GetFolderPath(Environment.SpecialFolder.Personal).ToString() + "/Evvidex Volleyball Scoreboard/settings.ini");
             // Storing the current version records that this version's notice was dismissed.
             ini.IniWriteValue("Sets", "version", Application.ProductVersion.ToString());
+        }
+
+        private HttpListener Listener;
+        private HttpClient remoteClient = new HttpClient();
+        delegate void SetTextCallback(string text);
+
+        private void Form3_Load(object sender, EventArgs e)
+        {
+            IniFile ini = new IniFile(Environment.GetFolderPath(Environment.SpecialFolder.Personal).ToString() + "/Evvidex Volleyball Scoreboard/settings.ini");
+            if (ini.IniReadValue("Language", "lang") != "")
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo(ini.IniReadValue("Language", "lang"));
+                System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo(ini.IniReadValue("Language", "lang"));
+            }
+
+            DBConfig();
+            GetNames();
+        }
+
+        private void startMainTimer()
+        {
+            timer4.Start();
+        }
+
+        private void pauseMainTimer()
+        {
+            timer4.Stop();
+        }
+
+        private void timer4_Tick(object sender, EventArgs e)
+        {
+            try
+            {
+                string[] clock = label1.Text.Split(':');
+                int seconds = Convert.ToInt32(clock[0]) * 60 + Convert.ToInt32(clock[1]) + 1;
+                label1.Text = (seconds / 60).ToString("00") + ":" + (seconds % 60).ToString("00");
+            }
+            catch { }
+        }
+
+        private void homeScore1()
+        {
+            label32.Text = (Convert.ToInt32(label32.Text) + 1).ToString();
+            pictureBox5.Visible = true;
+            pictureBox6.Visible = false;
+            try
+            {
+                Form1 fr = (Form1)Application.OpenForms["Form1"];
+                fr.pictureBox3.Visible = true;
+                fr.pictureBox4.Visible = false;
+            }
+            catch { }
+        }
+
+        private void awayScore1()
+        {
+            label35.Text = (Convert.ToInt32(label35.Text) + 1).ToString();
+            pictureBox6.Visible = true;
+            pictureBox5.Visible = false;
+            try
+            {
+                Form1 fr = (Form1)Application.OpenForms["Form1"];
+                fr.pictureBox4.Visible = true;
+                fr.pictureBox3.Visible = false;
+            }
+            catch { }
+        }
+
+        private void homeScoreCorrection()
+        {
+            if (Convert.ToInt32(label32.Text) > 0)
+                label32.Text = (Convert.ToInt32(label32.Text) - 1).ToString();
+        }
+
+        private void awayScoreCorrection()
+        {
+            if (Convert.ToInt32(label35.Text) > 0)
+                label35.Text = (Convert.ToInt32(label35.Text) - 1).ToString();
+        }
+
+        private void periodPlus()
+        {
+            textBox68.Text = (Convert.ToInt32(textBox68.Text) + 1).ToString();
+        }
+
+        private void periodMinus()
+        {
+            if (Convert.ToInt32(textBox68.Text) > 1)
+                textBox68.Text = (Convert.ToInt32(textBox68.Text) - 1).ToString();
+        }
+
+        private void SwitchGame()
+        {
+            string name = txtHome.Text; txtHome.Text = txtAway.Text; txtAway.Text = name;
+            string score = label32.Text; label32.Text = label35.Text; label35.Text = score;
+            string sets = textBox1.Text; textBox1.Text = textBox55.Text; textBox55.Text = sets;
+            string timeOut = txtTimeOutHome.Text; txtTimeOutHome.Text = txtTimeOutAway.Text; txtTimeOutAway.Text = timeOut;
+
+            Image picture = pictureBox14.Image; pictureBox14.Image = pictureBox15.Image; pictureBox15.Image = picture;
+            pictureBox8.Image = pictureBox14.Image;
+            pictureBox10.Image = pictureBox15.Image;
+
+            Color color = panel14.BackColor; panel14.BackColor = panel15.BackColor; panel15.BackColor = color;
+            color = txtHome.BackColor; txtHome.BackColor = txtAway.BackColor; txtAway.BackColor = color;
+
+            try
+            {
+                Form1 fr = (Form1)Application.OpenForms["Form1"];
+                fr.pictureBox39.Image = pictureBox14.Image;
+                fr.pictureBox40.Image = pictureBox15.Image;
+            }
+            catch { }
+        }
+
+        private void button38_Click(object sender, EventArgs e) // Horn
+        {
+            try
+            {
+                new System.Media.SoundPlayer(textBox71.Text).Play();
+            }
+            catch { }
+        }
+
+        private void ResetPictures()
+        {
+            pictureBox14.Image = Resources.volleyballNew;
+            pictureBox8.Image = Resources.volleyballNew;
+            pictureBox15.Image = Resources.volleyballNew;
+            pictureBox10.Image = Resources.volleyballNew;
+            try
+            {
+                Form1 fr = (Form1)Application.OpenForms["Form1"];
+                fr.pictureBox39.Image = Resources.volleyballNew;
+                fr.pictureBox40.Image = Resources.volleyballNew;
+            }
+            catch { }
+
+            IniFile ini = new IniFile(Environment.GetFolderPath(Environment.SpecialFolder.Personal).ToString() + "/Evvidex Volleyball Scoreboard/settings.ini");
+            ini.IniWriteValue("Pictures", "Home", "");
+            ini.IniWriteValue("Pictures", "Away", "");
+        }
+
+        private void RunElevated(string fileName)
+        {
+            try
+            {
+                ProcessStartInfo processInfo = new ProcessStartInfo(fileName);
+                processInfo.Verb = "runas";
+                processInfo.UseShellExecute = true;
+                Process.Start(processInfo);
+            }
+            catch { }
         }
 
         protected override void Dispose(bool disposing)

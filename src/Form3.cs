@@ -1,5 +1,3 @@
-using ComputerVisionServer.Controllers;
-using SolneVan.Modules;
 using System.Data.SQLite;
 using System.Drawing.Imaging;
 using System.IO.Ports;

@@ -346,6 +346,275 @@ namespace SolneVan
 
             DBConfig();
             GetNames();
+
+            if (ini.IniReadValue("Labels", "upperhead") != "") txtFreeText.Text = ini.IniReadValue("Labels", "upperhead");
+            if (ini.IniReadValue("Time", "timeout") != "") numericUpDown4.Value = Convert.ToDecimal(ini.IniReadValue("Time", "timeout"));
+            if (ini.IniReadValue("Time", "periodinterval") != "") numericUpDown5.Value = Convert.ToDecimal(ini.IniReadValue("Time", "periodinterval"));
+            RadioButton[] clockViews = { radioShowTimer, radioShowSystemClock, radioDisable };
+            if (ini.IniReadValue("ClockView", "show") != "") clockViews[Convert.ToInt32(ini.IniReadValue("ClockView", "show"))].Checked = true;
+            RadioButton[] fonts = { radioButton8, radioButton9, radioButton22, radioButton23 };
+            if (ini.IniReadValue("Font", "fonttype") != "") fonts[Convert.ToInt32(ini.IniReadValue("Font", "fonttype")) - 1].Checked = true;
+            if (ini.IniReadValue("Titles", "Set") != "")
+            {
+                txtSet.Text = ini.IniReadValue("Titles", "Set");
+                grpSet.Text = txtSet.Text;
+            }
+            LoadPicture(1, ini.IniReadValue("Pictures", "Home"));
+            LoadPicture(2, ini.IniReadValue("Pictures", "Away"));
+            LoadPicture(3, ini.IniReadValue("Pictures", "Logo"));
+            if (ini.IniReadValue("Pictures", "Home Color") != "") SetTeamColor(1, Color.FromArgb(Convert.ToInt32(ini.IniReadValue("Pictures", "Home Color"))));
+            if (ini.IniReadValue("Pictures", "Away Color") != "") SetTeamColor(2, Color.FromArgb(Convert.ToInt32(ini.IniReadValue("Pictures", "Away Color"))));
+            textBox71.Text = ini.IniReadValue("Sound", "horn");
+            ini.IniWriteValue("Entrance", "usesettings", "true");
+
+            if (ini.IniReadValue("Sets", "version") != Application.ProductVersion) pnlNewVersionAd.Visible = true;
+            if (ini.IniReadValue("Dynamics", "web") == "1")
+            {
+                try
+                {
+                    Process.Start("netsh", "http add urlacl url=" + Prefix + " user=Everyone");
+                }
+                catch { }
+                ini.IniWriteValue("Dynamics", "web", "0");
+            }
+            if (ini.IniReadValue("Dynamics", "r") == "1")
+            {
+                pnlBlock.Visible = true;
+                timerControlBlock.Start();
+            }
+            lblAppUpdate.Visible = true;
+            timerLabelUpdate.Start();
+            timer6.Start();
+        }
+
+        private void btnNext_Click(object sender, EventArgs e)
+        {
+            if (Application.OpenForms["Form1"] == null)
+            {
+                Form1 fr = new Form1();
+                if (Screen.AllScreens.Length > 1) fr.Location = Screen.AllScreens[1].WorkingArea.Location;
+                fr.Show();
+                txtHome_TextChanged(null, null);
+            }
+            tabControl1.SelectedTab = tabControlPanel;
+        }
+
+        private void txtHome_TextChanged(object sender, EventArgs e) // Names, set number, sets won and free text to the board
+        {
+            try
+            {
+                Form1 fr = (Form1)Application.OpenForms["Form1"];
+                fr.lblHome.Text = txtHome.Text;
+                fr.lblAway.Text = txtAway.Text;
+                fr.lblSetNo.Text = textBox68.Text;
+                fr.lblSetsHome.Text = textBox1.Text;
+                fr.lblSetsAway.Text = textBox55.Text;
+                fr.lblFreeText.Text = txtFreeText.Text;
+            }
+            catch { }
+        }
+
+        private void btnPictureSelectHome_Click(object sender, EventArgs e)
+        {
+            whichPicture = 1;
+            openFileDialog1.ShowDialog();
+        }
+
+        private void btnPictureSelectAway_Click(object sender, EventArgs e)
+        {
+            whichPicture = 2;
+            openFileDialog1.ShowDialog();
+        }
+
+        private void openFileDialog1_FileOk(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+            LoadPicture(whichPicture, openFileDialog1.FileName);
+        }
+
+        /// <summary>
+        /// Shows a picture file as the home (1) or away (2) team picture or the scoreboard logo (3),
+        /// on the panel and the board, and saves its path; a missing file changes nothing.
+        /// </summary>
+        private void LoadPicture(byte which, string fileName)
+        {
+            try
+            {
+                Image picture = Image.FromFile(fileName);
+                IniFile ini = new IniFile(Environment.GetFolderPath(Environment.SpecialFolder.Personal).ToString() + "/Evvidex Volleyball Scoreboard/settings.ini");
+                if (which == 1)
+                {
+                    pictureBox14.Image = picture;
+                    pictureBox8.Image = picture;
+                    ini.IniWriteValue("Pictures", "Home", fileName);
+                }
+                if (which == 2)
+                {
+                    pictureBox15.Image = picture;
+                    pictureBox10.Image = picture;
+                    ini.IniWriteValue("Pictures", "Away", fileName);
+                }
+                if (which == 3)
+                {
+                    pictureBox9.Image = picture;
+                    ini.IniWriteValue("Pictures", "Logo", fileName);
+                }
+
+                Form1 fr = (Form1)Application.OpenForms["Form1"];
+                fr.pictureBox39.Image = pictureBox14.Image;
+                fr.pictureBox40.Image = pictureBox15.Image;
+                fr.pictureBoxLogo.Image = pictureBox9.Image;
+            }
+            catch { }
+        }
+
+        private void btnColorSelectHome_Click(object sender, EventArgs e)
+        {
+            if (colorDialog1.ShowDialog() == DialogResult.OK) SetTeamColor(1, colorDialog1.Color);
+        }
+
+        private void btnColorSelectAway_Click(object sender, EventArgs e)
+        {
+            if (colorDialog2.ShowDialog() == DialogResult.OK) SetTeamColor(2, colorDialog2.Color);
+        }
+
+        private void SetTeamColor(int team, Color color)
+        {
+            IniFile ini = new IniFile(Environment.GetFolderPath(Environment.SpecialFolder.Personal).ToString() + "/Evvidex Volleyball Scoreboard/settings.ini");
+            if (team == 1)
+            {
+                panel14.BackColor = color;
+                txtHome.BackColor = color;
+                ini.IniWriteValue("Pictures", "Home Color", color.ToArgb().ToString());
+            }
+            else
+            {
+                panel15.BackColor = color;
+                txtAway.BackColor = color;
+                ini.IniWriteValue("Pictures", "Away Color", color.ToArgb().ToString());
+            }
+        }
+
+        private void btnPictureReset_Click(object sender, EventArgs e)
+        {
+            ResetPictures();
+        }
+
+        private void radioButton8_CheckedChanged(object sender, EventArgs e) // Font 1
+        {
+            if (radioButton8.Checked) SelectFont(0);
+        }
+
+        private void radioButton9_CheckedChanged(object sender, EventArgs e) // Font 2
+        {
+            if (radioButton9.Checked) SelectFont(1);
+        }
+
+        private void radioButton22_CheckedChanged(object sender, EventArgs e) // Font 3
+        {
+            if (radioButton22.Checked) SelectFont(2);
+        }
+
+        private void SelectFont(int font)
+        {
+            dataforfont = font;
+            try
+            {
+                Ini.IniFile ini = new Ini.IniFile(Environment.GetFolderPath(Environment.SpecialFolder.Personal).ToString() + "/Evvidex Volleyball Scoreboard/settings.ini");
+                ini.IniWriteValue("Font", "fonttype", (font + 1).ToString());
+
+                Form1 fr = (Form1)Application.OpenForms["Form1"];
+                fr.data = font;
+                fr.fontselect();
+            }
+            catch { }
+        }
+
+        private void timer6_Tick(object sender, EventArgs e) // Clock view on the board
+        {
+            try
+            {
+                Form1 fr = (Form1)Application.OpenForms["Form1"];
+                fr.label1.Visible = !radioDisable.Checked;
+                if (radioShowSystemClock.Checked) fr.label1.Text = DateTime.Now.ToString("HH:mm");
+                if (radioShowTimer.Checked) fr.label1.Text = label1.Text;
+            }
+            catch { }
+        }
+
+        private void btnFinishSet_Click(object sender, EventArgs e)
+        {
+            TextBox[,] setBoxes = { { textBox56, textBox57, textBox58 }, { textBox59, textBox60, textBox61 }, { textBox62, textBox63, textBox64 }, { textBox65, textBox66, textBox67 } };
+            if (whichSet <= 4)
+            {
+                setBoxes[whichSet - 1, 0].Text = label32.Text;
+                setBoxes[whichSet - 1, 1].Text = label35.Text;
+                setBoxes[whichSet - 1, 2].Text = label1.Text;
+            }
+            if (Convert.ToInt32(label32.Text) > Convert.ToInt32(label35.Text))
+                textBox1.Text = (Convert.ToInt32(textBox1.Text) + 1).ToString();
+            if (Convert.ToInt32(label35.Text) > Convert.ToInt32(label32.Text))
+                textBox55.Text = (Convert.ToInt32(textBox55.Text) + 1).ToString();
+
+            timer4.Stop();
+            label32.Text = "0";
+            label35.Text = "0";
+            txtTimeOutHome.Text = "0";
+            txtTimeOutAway.Text = "0";
+            label1.Text = "00:00";
+            whichSet++;
+            periodPlus();
+        }
+
+        private void btnStart_Click(object sender, EventArgs e)
+        {
+            startMainTimer();
+        }
+
+        private void btnPause_Click(object sender, EventArgs e)
+        {
+            pauseMainTimer();
+        }
+
+        private void btnReset_Click(object sender, EventArgs e)
+        {
+            label1.Text = "00:00";
+        }
+
+        private void button18_Click(object sender, EventArgs e)
+        {
+            homeScore1();
+        }
+
+        private void button21_Click(object sender, EventArgs e)
+        {
+            awayScore1();
+        }
+
+        private void btnCorrectionHome_Click(object sender, EventArgs e)
+        {
+            homeScoreCorrection();
+        }
+
+        private void btnCorrectionAway_Click(object sender, EventArgs e)
+        {
+            awayScoreCorrection();
+        }
+
+        private void btnSwitch_Click(object sender, EventArgs e)
+        {
+            SwitchGame();
+        }
+
+        private void button69_Click(object sender, EventArgs e)
+        {
+            openFileDialog2.ShowDialog();
+        }
+
+        private void openFileDialog2_FileOk(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+            textBox71.Text = openFileDialog2.FileName;
+            IniFile ini = new IniFile(Environment.GetFolderPath(Environment.SpecialFolder.Personal).ToString() + "/Evvidex Volleyball Scoreboard/settings.ini");
+            ini.IniWriteValue("Sound", "horn", textBox71.Text);
         }
 
         private void startMainTimer()

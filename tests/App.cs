@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using SolneVan;
 
 namespace SolneVan.Tests
 {
@@ -26,19 +25,11 @@ namespace SolneVan.Tests
         public static Form3 Start(bool fresh = true)
         {
             foreach (Form open in Application.OpenForms.Cast<Form>().ToList()) open.Dispose();
-            if (fresh) foreach (string dir in Directory.GetDirectories(Home, "[!.]*")) Directory.Delete(dir, true);
+            if (fresh) foreach (string dir in Directory.GetDirectories(Home).Where(d => !Path.GetFileName(d).StartsWith("."))) Directory.Delete(dir, true);
             Form3 form = new Form3();
             form.Show();
             Application.DoEvents();
             return form;
-        }
-
-        public static void ShowPage(Form3 f, string page) => Select(Get<TabPage>(f, page));
-
-        static void Select(TabPage tab)
-        {
-            ((TabControl)tab.Parent).SelectedTab = tab;
-            if (tab.Parent.Parent is TabPage outer) Select(outer);
         }
 
         public static Form1 OpenBoard(Form3 panel)
@@ -55,7 +46,7 @@ namespace SolneVan.Tests
 
         public static string Text(object o, string field) => Get<Control>(o, field).Text;
 
-        static void Raise(object o, string method, EventArgs e) => o.GetType().GetMethod(method, Any).Invoke(o, new object[] { e });
+        public static void Raise(object o, string method, EventArgs e) => o.GetType().GetMethod(method, Any).Invoke(o, new object[] { e });
 
         public static void Click(object o, string field) => Raise(Get<Control>(o, field), "OnClick", EventArgs.Empty);
 
@@ -70,21 +61,29 @@ namespace SolneVan.Tests
             Raise(d, "OnFileOk", new CancelEventArgs());
         }
 
-        /// <summary>Runs the action, answers each message box it shows and returns the last text.</summary>
+        /// <summary>Runs the action, answers each message box or dialog it shows and returns the last message.</summary>
         public static string Answer(DialogResult answer, Action action)
         {
             string text = null;
             Timer timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
-                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Namespace == "System.Windows.Forms");
                 if (box == null) return;
-                text = (string)box.GetType().GetField("msgbox_text", Any).GetValue(box);
+                text = (string)box.GetType().GetField("msgbox_text", Any)?.GetValue(box) ?? text;
                 box.DialogResult = answer;
             };
             timer.Start();
             try { action(); } finally { timer.Dispose(); }
             return text;
+        }
+
+        /// <summary>Writes a picture file of the given width under HOME and gives its path.</summary>
+        public static string Picture(int width)
+        {
+            string path = Path.Combine(Home, width + ".png");
+            new System.Drawing.Bitmap(width, width).Save(path);
+            return path;
         }
 
         public static string Setting(string section, string key) => new global::Ini.IniFile(Settings).IniReadValue(section, key);

@@ -83,6 +83,8 @@ namespace SolneVan.Tests
                 Answer(DialogResult.OK, () => Get<ComboBox>(f, "cboxLanguage").SelectedItem = "Türkçe");
                 Assert.Equal("tr", Setting("Language", "lang"));
                 Assert.False(f.Visible);
+                f = Start(fresh: false);
+                Assert.Equal("Başlat", Text(f, "btnStart"));
             }
             finally
             {

@@ -392,7 +392,11 @@ namespace SolneVan
             if (Application.OpenForms["Form1"] == null)
             {
                 Form1 fr = new Form1();
-                if (Screen.AllScreens.Length > 1) fr.Location = Screen.AllScreens[1].WorkingArea.Location;
+                if (Screen.AllScreens.Length > 1)
+                {
+                    fr.StartPosition = FormStartPosition.Manual;
+                    fr.Location = Screen.AllScreens[1].WorkingArea.Location;
+                }
                 fr.Show();
                 txtHome_TextChanged(null, null);
             }

@@ -77,7 +77,7 @@ namespace SolneVan
                     {
 
                         // The logo file is named after the team, e.g. "Eagles" loads
-                        // logo\Eagles.png; a missing or unreadable file falls to the catch below
+                        // logo/Eagles.png; a missing or unreadable file falls to the catch below
                         // and shows the default ball image.
                         pictureBox14.Image = Image.FromFile(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Evvidex Volleyball Scoreboard/logo/" + txtHome.Text + ".png");
                         // Both boxes share one Image instance, so disposing one would break the

@@ -36,6 +36,7 @@ namespace SolneVan.Tests
         {
             Form3 f = Start();
             Form1 b = OpenBoard(f);
+            Assert.True(Get<Timer>(f, "timer6").Enabled);
             Get<Label>(f, "label1").Text = "12:34";
             Get<RadioButton>(f, "radioShowSystemClock").Checked = true;
             Tick(f, "timer6");

@@ -34,6 +34,9 @@ namespace SolneVan.Tests
                 foreach (string command in new[] { "sh1", "rep", "rep", "rem", "crc12c30" }) Request(pin + command);
                 Assert.Equal(new[] { "1", "2", "12:30" }, new[] { Text(f, "label32"), Text(f, "textBox68"), Text(f, "label1") });
                 Assert.Equal("Last transmission status: OK", Text(f, "lblWebRemoteStatus"));
+                Request(pin + "rem");
+                Request(pin + "rem");
+                Assert.Equal("1", Text(f, "textBox68"));
                 Request("0000sh1");
                 Assert.Equal("1", Text(f, "label32"));
                 Assert.Equal("Check PIN on webpage", Text(f, "lblWebRemoteStatus"));

@@ -42,8 +42,6 @@ namespace SolneVan.Tests
 
         public static void Set(object o, string field, object value) => o.GetType().GetField(field, Any).SetValue(o, value);
 
-        public static object Call(object o, string method, params object[] args) => o.GetType().GetMethod(method, Any).Invoke(o, args);
-
         public static string Text(object o, string field) => Get<Control>(o, field).Text;
 
         public static void Raise(object o, string method, EventArgs e) => o.GetType().GetMethod(method, Any).Invoke(o, new object[] { e });

@@ -126,7 +126,10 @@ namespace SolneVan
 
             _stringFlags.LineAlignment = StringAlignment.Center;
 
-            g.DrawString(_tabPage.Text, _tabFont, _textBrush, _tabBounds, new StringFormat(_stringFlags));
+            g.DrawString(_tabPage.Text, _tabFont, _textBrush, _tabBounds, _stringFlags);
+            _textBrush.Dispose();
+            _tabFont.Dispose();
+            _stringFlags.Dispose();
 
 
         }
@@ -833,7 +836,7 @@ namespace SolneVan
                 }
 
 
-                if (buttontask.Substring(0, 3) == "crc") // clockreset correction
+                if (buttontask.StartsWith("crc")) // clockreset correction
                 {
                     string ss = buttontask.Substring(3, buttontask.Length - 3);
                     label1.Text = ss.Replace("c", ":");

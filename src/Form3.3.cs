@@ -158,27 +158,43 @@ namespace SolneVan
         private void btnTimeOutPlusHome_Click(object sender, EventArgs e)
         {
             // The text is compared as a string, so the count stays between 0 and 9 only while the
-            // box holds a plain digit; any other text makes Convert.ToInt32 throw.
-            if (txtTimeOutHome.Text != "9")
-            txtTimeOutHome.Text = (Convert.ToInt32(txtTimeOutHome.Text) + 1).ToString();
+            // box holds a plain digit; text that is not a number is left as it is.
+            try
+            {
+                if (txtTimeOutHome.Text != "9")
+                    txtTimeOutHome.Text = (Convert.ToInt32(txtTimeOutHome.Text) + 1).ToString();
+            }
+            catch { }
         }
 
         private void btnTimeOutPlusAway_Click(object sender, EventArgs e)
         {
-            if (txtTimeOutAway.Text != "9")
-                txtTimeOutAway.Text = (Convert.ToInt32(txtTimeOutAway.Text) + 1).ToString();
+            try
+            {
+                if (txtTimeOutAway.Text != "9")
+                    txtTimeOutAway.Text = (Convert.ToInt32(txtTimeOutAway.Text) + 1).ToString();
+            }
+            catch { }
         }
 
         private void btnTimeOutMinusHome_Click(object sender, EventArgs e)
         {
-            if (txtTimeOutHome.Text != "0")
-                txtTimeOutHome.Text = (Convert.ToInt32(txtTimeOutHome.Text) - 1).ToString();
+            try
+            {
+                if (txtTimeOutHome.Text != "0")
+                    txtTimeOutHome.Text = (Convert.ToInt32(txtTimeOutHome.Text) - 1).ToString();
+            }
+            catch { }
         }
 
         private void btnTimeOutMinusAway_Click(object sender, EventArgs e)
         {
-            if (txtTimeOutAway.Text != "0")
-                txtTimeOutAway.Text = (Convert.ToInt32(txtTimeOutAway.Text) - 1).ToString();
+            try
+            {
+                if (txtTimeOutAway.Text != "0")
+                    txtTimeOutAway.Text = (Convert.ToInt32(txtTimeOutAway.Text) - 1).ToString();
+            }
+            catch { }
         }
 
         /// <summary>
@@ -302,9 +318,9 @@ namespace SolneVan
             {
                 string webServiceID;
                 Random newRandom = new Random();
-                // Random.Next(0, 9) excludes its upper bound, so each of the eight characters is a
-                // digit from 0 to 8, giving an ID such as "40718263".
-                webServiceID = newRandom.Next(0, 9).ToString() + newRandom.Next(0, 9).ToString() + newRandom.Next(0, 9).ToString() + newRandom.Next(0, 9).ToString() + newRandom.Next(0, 9).ToString() + newRandom.Next(0, 9).ToString() + newRandom.Next(0, 9).ToString() + newRandom.Next(0, 9).ToString();
+                // Random.Next(0, 10) excludes its upper bound, so each of the eight characters is a
+                // digit from 0 to 9, giving an ID such as "40718293".
+                webServiceID = newRandom.Next(0, 10).ToString() + newRandom.Next(0, 10).ToString() + newRandom.Next(0, 10).ToString() + newRandom.Next(0, 10).ToString() + newRandom.Next(0, 10).ToString() + newRandom.Next(0, 10).ToString() + newRandom.Next(0, 10).ToString() + newRandom.Next(0, 10).ToString();
                 textBox3.Text = webServiceID;
                 ini.IniWriteValue("Sets", "wsid", webServiceID);
             }

@@ -59,6 +59,10 @@ namespace SolneVan.Tests
             Assert.Equal("1", b.txtTimeOutAway.Text);
             Click(f, "btnTimeOutMinusHome");
             Assert.Equal("8", Text(f, "txtTimeOutHome"));
+            Get<TextBox>(f, "txtTimeOutAway").Text = "";
+            Click(f, "btnTimeOutPlusAway");
+            Click(f, "btnTimeOutMinusAway");
+            Assert.Equal("", b.txtTimeOutAway.Text);
 
             Click(f, "btnSetHomeCorrectPlus");
             Click(f, "btnSetAwayCorrectMinus");

@@ -72,7 +72,7 @@ namespace SolneVan.Tests
             f.txtHome.Text = "Eagles";
             Click(f, "btnStartWEBService");
             string id = Text(f, "textBox3");
-            Assert.Matches("^[0-8]{8}$", id);
+            Assert.Matches("^[0-9]{8}$", id);
             Assert.Equal(id, Setting("Sets", "wsid"));
             Tick(f, "timer7_webServiceReg");
             Wait(Task.Run(() => { while (cloud.Posts.Count < 1) Thread.Sleep(10); return 0; }));

@@ -7,7 +7,7 @@ namespace SolneVan
     public partial class Form1 : Form
     {
         public bool isEditing;
-        public int data = 3;
+        public int dataforfont = 3;
 
         public Form1()
         {
@@ -31,7 +31,7 @@ namespace SolneVan
                 pictureBox40.Image = panel.pictureBox15.Image;
                 pictureBoxLogo.Image = panel.pictureBox9.Image;
                 label6.Text = panel.txtSet.Text;
-                data = panel.dataforfont;
+                dataforfont = panel.dataforfont;
                 fontselect();
             }
             catch { }
@@ -83,12 +83,12 @@ namespace SolneVan
         }
 
         /// <summary>
-        /// Sets the clock and score fonts to one of four families: data 0 to 3 is font 1 to 4.
+        /// Sets the clock and score fonts to one of four families: dataforfont 0 to 3 is font 1 to 4.
         /// </summary>
         public void fontselect()
         {
             string[] families = { "Arial", "Times New Roman", "Courier New", "Verdana" };
-            string family = families[data];
+            string family = families[dataforfont];
             label1.Font = new Font(family, label1.Font.Size, FontStyle.Bold);
             label2.Font = new Font(family, label2.Font.Size, FontStyle.Bold);
             label3.Font = new Font(family, label3.Font.Size, FontStyle.Bold);

@@ -19,9 +19,9 @@ namespace SolneVan
         {
             try
             {            
-                string dB = "data source=" + Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Evvidex Volleyball Scoreboard/team_db.db;";
+                string connectionString = "data source=" + Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Evvidex Volleyball Scoreboard/team_db.db;";
 
-                using (SQLiteConnection con = new SQLiteConnection(dB))
+                using (SQLiteConnection con = new SQLiteConnection(connectionString))
                 {
                     SQLiteCommand cmd = new SQLiteCommand(con);
                     con.Open();
@@ -86,8 +86,8 @@ namespace SolneVan
 
                         try
                         {
-                            Form1 frm1 = (Form1)Application.OpenForms["Form1"];
-                            frm1.pictureBox39.Image = pictureBox14.Image;
+                            Form1 fr = (Form1)Application.OpenForms["Form1"];
+                            fr.pictureBox39.Image = pictureBox14.Image;
                         }
                         catch { }
                     }
@@ -97,8 +97,8 @@ namespace SolneVan
                         pictureBox8.Image = Resources.volleyballNew;
                         try
                         {
-                            Form1 frm1 = (Form1)Application.OpenForms["Form1"];
-                            frm1.pictureBox39.Image = pictureBox14.Image;
+                            Form1 fr = (Form1)Application.OpenForms["Form1"];
+                            fr.pictureBox39.Image = pictureBox14.Image;
                         }
                         catch { }
                     }
@@ -114,8 +114,8 @@ namespace SolneVan
 
                         try
                         {
-                            Form1 frm1 = (Form1)Application.OpenForms["Form1"];
-                            frm1.pictureBox40.Image = pictureBox15.Image;
+                            Form1 fr = (Form1)Application.OpenForms["Form1"];
+                            fr.pictureBox40.Image = pictureBox15.Image;
                         }
                         catch { }
                     }
@@ -126,8 +126,8 @@ namespace SolneVan
 
                         try
                         {
-                            Form1 frm1 = (Form1)Application.OpenForms["Form1"];
-                            frm1.pictureBox40.Image = pictureBox15.Image;
+                            Form1 fr = (Form1)Application.OpenForms["Form1"];
+                            fr.pictureBox40.Image = pictureBox15.Image;
                         }
                         catch { }
                     }
@@ -205,8 +205,8 @@ namespace SolneVan
         {
             try
             {
-                Form1 frm1 = (Form1)Application.OpenForms["Form1"];
-                frm1.txtTimeOutHome.Text = txtTimeOutHome.Text;
+                Form1 fr = (Form1)Application.OpenForms["Form1"];
+                fr.txtTimeOutHome.Text = txtTimeOutHome.Text;
             }
             catch { }
         }
@@ -215,8 +215,8 @@ namespace SolneVan
         {
             try
             {
-                Form1 frm1 = (Form1)Application.OpenForms["Form1"];
-                frm1.txtTimeOutAway.Text = txtTimeOutAway.Text;
+                Form1 fr = (Form1)Application.OpenForms["Form1"];
+                fr.txtTimeOutAway.Text = txtTimeOutAway.Text;
             }
             catch { }
         }
@@ -543,7 +543,7 @@ namespace SolneVan
                 ini.IniWriteValue("Font", "fonttype", (font + 1).ToString());
 
                 Form1 fr = (Form1)Application.OpenForms["Form1"];
-                fr.data = font;
+                fr.dataforfont = font;
                 fr.fontselect();
             }
             catch { }
@@ -732,7 +732,7 @@ namespace SolneVan
             catch { }
         }
 
-        private void button38_Click(object sender, EventArgs e) // Horn
+        private void btnHorn_Click(object sender, EventArgs e)
         {
             try
             {

@@ -484,7 +484,7 @@ namespace SolneVan
             this.btnSwitch.Click += new EventHandler(this.btnSwitch_Click);
             this.btnHorn.Location = new Point(150, 595);
             this.btnHorn.Size = new Size(120, 32);
-            this.btnHorn.Click += new EventHandler(this.button38_Click);
+            this.btnHorn.Click += new EventHandler(this.btnHorn_Click);
             this.btnMainBoardOff.Location = new Point(280, 595);
             this.btnMainBoardOff.Size = new Size(120, 32);
             this.btnMainBoardOff.BackColor = Color.White;

@@ -34,7 +34,7 @@ namespace SolneVan
                     ini.IniWriteValue("Font", "fonttype", "4");
 
                     Form1 fr = (Form1)Application.OpenForms["Form1"];
-                    fr.data = 3;
+                    fr.dataforfont = 3;
                     fr.fontselect();
                   
                     
@@ -397,12 +397,12 @@ namespace SolneVan
             if (teamselect == DialogResult.Yes)
             {
 
-                importTeamData = 1;
+                teamDataSide = 1;
                 openFileDialog5.ShowDialog();
             }
             else if (teamselect == DialogResult.No)
             {
-                importTeamData = 2;
+                teamDataSide = 2;
                 openFileDialog5.ShowDialog();
             }
 
@@ -412,7 +412,7 @@ namespace SolneVan
         {
             try
             {
-                if (importTeamData == 1)
+                if (teamDataSide == 1)
                 {
                     Ini.IniFile ini = new Ini.IniFile(openFileDialog5.FileName);
                     txtHome.Text = ini.IniReadValue("Team", "Name").ToString();
@@ -422,13 +422,13 @@ namespace SolneVan
 
                     panel14.BackColor = Color.FromArgb(Convert.ToInt32(ini.IniReadValue("Team", "Color")));
                     txtHome.BackColor = Color.FromArgb(Convert.ToInt32(ini.IniReadValue("Team", "Color")));
-                    importTeamData = 0;
+                    teamDataSide = 0;
 
-                    //board5
+                    //Board
                     Form1 fr = (Form1)Application.OpenForms["Form1"];
                     fr.pictureBox39.Image = pictureBox14.Image;
                 }
-                else if (importTeamData == 2)
+                else if (teamDataSide == 2)
                 {
                     Ini.IniFile ini = new Ini.IniFile(openFileDialog5.FileName);
                     txtAway.Text = ini.IniReadValue("Team", "Name").ToString();
@@ -436,9 +436,9 @@ namespace SolneVan
                     pictureBox10.Image = pictureBox15.Image;
                     panel15.BackColor = Color.FromArgb(Convert.ToInt32(ini.IniReadValue("Team", "Color")));
                     txtAway.BackColor = Color.FromArgb(Convert.ToInt32(ini.IniReadValue("Team", "Color")));
-                    importTeamData = 0;
+                    teamDataSide = 0;
 
-                    //board5
+                    //Board
                     Form1 fr = (Form1)Application.OpenForms["Form1"];
                     fr.pictureBox40.Image = pictureBox15.Image;
                  
@@ -454,35 +454,35 @@ namespace SolneVan
             if (teamselect == DialogResult.Yes)
             {
 
-                importTeamData = 1;
+                teamDataSide = 1;
                 saveFileDialog4.ShowDialog();
             }
             else if (teamselect == DialogResult.No)
             {
-                importTeamData = 2;
+                teamDataSide = 2;
                 saveFileDialog4.ShowDialog();
             }
         }
 
         private void saveFileDialog4_FileOk(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            if (importTeamData == 1)
+            if (teamDataSide == 1)
             {
                 Ini.IniFile ini = new Ini.IniFile(saveFileDialog4.FileName + ".ini");
                 ini.IniWriteValue("Team", "Name", txtHome.Text);
                 Ini.IniFile ini2 = new Ini.IniFile(Environment.GetFolderPath(Environment.SpecialFolder.Personal).ToString() + "/Evvidex Volleyball Scoreboard/settings.ini");
                 ini.IniWriteValue("Team", "Picture", ini2.IniReadValue("Pictures", "Home").ToString());
                 ini.IniWriteValue("Team", "Color", ini2.IniReadValue("Pictures", "Home Color").ToString());
-                importTeamData = 0;
+                teamDataSide = 0;
             }
-            else if (importTeamData == 2)
+            else if (teamDataSide == 2)
             {
                 Ini.IniFile ini = new Ini.IniFile(saveFileDialog4.FileName + ".ini");
                 ini.IniWriteValue("Team", "Name", txtAway.Text);
                 Ini.IniFile ini2 = new Ini.IniFile(Environment.GetFolderPath(Environment.SpecialFolder.Personal).ToString() + "/Evvidex Volleyball Scoreboard/settings.ini");
                 ini.IniWriteValue("Team", "Picture", ini2.IniReadValue("Pictures", "Away").ToString());
                 ini.IniWriteValue("Team", "Color", ini2.IniReadValue("Pictures", "Away Color").ToString());
-                importTeamData = 0;
+                teamDataSide = 0;
             }
         }
 
@@ -512,7 +512,7 @@ namespace SolneVan
 
             ResetPictures();
 
-            //Board5
+            //Board
             try
             {
                 Form1 fr = (Form1)Application.OpenForms["Form1"];
@@ -697,8 +697,8 @@ namespace SolneVan
                         bool elevated = principal.IsInRole(WindowsBuiltInRole.Administrator);
                         if (!elevated)
                         {
-                            IniFile ini3 = new IniFile(Environment.GetFolderPath(Environment.SpecialFolder.Personal).ToString() + "/Evvidex Volleyball Scoreboard/settings.ini");
-                            ini3.IniWriteValue("Dynamics", "web", "1");
+                            IniFile ini = new IniFile(Environment.GetFolderPath(Environment.SpecialFolder.Personal).ToString() + "/Evvidex Volleyball Scoreboard/settings.ini");
+                            ini.IniWriteValue("Dynamics", "web", "1");
 
                             RunElevated(System.Windows.Forms.Application.ExecutablePath);
                             Close();
@@ -832,7 +832,7 @@ namespace SolneVan
 
                 if (buttontask == "hor") // horn
                 {
-                    button38_Click(null, null);
+                    btnHorn_Click(null, null);
                 }
 
 
@@ -905,9 +905,9 @@ namespace SolneVan
         {
             try
             {
-                string dbpath1 = "data source=" + Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Evvidex Volleyball Scoreboard/team_db.db;";
+                string connectionString = "data source=" + Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Evvidex Volleyball Scoreboard/team_db.db;";
 
-                using (SQLiteConnection con = new SQLiteConnection(dbpath1))
+                using (SQLiteConnection con = new SQLiteConnection(connectionString))
                 {
                     SQLiteCommand cmd = new SQLiteCommand(con);
                     con.Open();
@@ -937,9 +937,9 @@ namespace SolneVan
 
             try
             {
-                string dbpath1 = "data source=" + Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Evvidex Volleyball Scoreboard/team_db.db;";
+                string connectionString = "data source=" + Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Evvidex Volleyball Scoreboard/team_db.db;";
 
-                using (SQLiteConnection con = new SQLiteConnection(dbpath1))
+                using (SQLiteConnection con = new SQLiteConnection(connectionString))
                 {
                     if (imagePath != "") File.Copy(imagePath, Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Evvidex Volleyball Scoreboard/logo/" + txtAddTeam.Text + ".png", true);
 

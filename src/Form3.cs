@@ -21,7 +21,7 @@ namespace SolneVan
         private int deger;
         private string aradeger;
         private string UpperHead;
-        private int importTeamData;
+        private int teamDataSide;
         /// <summary>
         /// Starts false, so no title write is assumed to be in progress when the form opens.
         /// </summary>

@@ -19,7 +19,7 @@ namespace SolneVan.Tests
             Form1 b = OpenBoard(f);
             Assert.Same(Get<TabPage>(f, "tabControlPanel"), Get<TabControl>(f, "tabControl1").SelectedTab);
             Assert.Equal(new[] { "Eagles", "Final" }, new[] { b.lblHome.Text, b.label6.Text });
-            Assert.Equal(1, b.data);
+            Assert.Equal(1, b.dataforfont);
             Click(f, "btnNext");
             Assert.Same(b, Application.OpenForms["Form1"]);
 
@@ -28,7 +28,7 @@ namespace SolneVan.Tests
             Get<TextBox>(f, "txtFreeText").Text = "Cup final";
             Assert.Equal(new[] { "Bears", "3", "Cup final" }, new[] { b.lblAway.Text, b.lblSetNo.Text, b.lblFreeText.Text });
             Get<RadioButton>(f, "radioButton23").Checked = true;
-            Assert.Equal(3, b.data);
+            Assert.Equal(3, b.dataforfont);
         }
 
         [Fact]

@@ -223,8 +223,7 @@ namespace SolneVan
 
         private void btnUpdate_Click(object sender, EventArgs e)
         {
-            Form10 f10 = new Form10();
-            f10.Show();
+            new Form10().Show();
         }
 
         private void chkActivateWEBService_CheckedChanged(object sender, EventArgs e)
@@ -303,7 +302,7 @@ namespace SolneVan
                 // swallowed, so a failed upload only means that tick posts nothing and the next
                 // tick tries again.
                 var response = await remoteClient.PostAsync("https://www.vendor.example/cloud/upload.php", content);
-                var responseString = await response.Content.ReadAsStringAsync();
+                await response.Content.ReadAsStringAsync();
             }
             catch { }
         }
@@ -344,7 +343,7 @@ namespace SolneVan
             pnlNewVersionAd.Visible = false;
             IniFile ini = new IniFile(Environment.GetFolderPath(Environment.SpecialFolder.Personal).ToString() + "/Evvidex Volleyball Scoreboard/settings.ini");
             // Storing the current version records that this version's notice was dismissed.
-            ini.IniWriteValue("Sets", "version", Application.ProductVersion.ToString());
+            ini.IniWriteValue("Sets", "version", Application.ProductVersion);
         }
 
         private HttpListener Listener;

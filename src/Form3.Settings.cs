@@ -415,9 +415,9 @@ namespace SolneVan
                 if (teamDataSide == 1)
                 {
                     Ini.IniFile ini = new Ini.IniFile(openFileDialog5.FileName);
-                    txtHome.Text = ini.IniReadValue("Team", "Name").ToString();
+                    txtHome.Text = ini.IniReadValue("Team", "Name");
 
-                    pictureBox14.Image = Image.FromFile(ini.IniReadValue("Team", "Picture").ToString());
+                    pictureBox14.Image = Image.FromFile(ini.IniReadValue("Team", "Picture"));
                     pictureBox8.Image = pictureBox14.Image;
 
                     panel14.BackColor = Color.FromArgb(Convert.ToInt32(ini.IniReadValue("Team", "Color")));
@@ -431,8 +431,8 @@ namespace SolneVan
                 else if (teamDataSide == 2)
                 {
                     Ini.IniFile ini = new Ini.IniFile(openFileDialog5.FileName);
-                    txtAway.Text = ini.IniReadValue("Team", "Name").ToString();
-                    pictureBox15.Image = Image.FromFile(ini.IniReadValue("Team", "Picture").ToString());
+                    txtAway.Text = ini.IniReadValue("Team", "Name");
+                    pictureBox15.Image = Image.FromFile(ini.IniReadValue("Team", "Picture"));
                     pictureBox10.Image = pictureBox15.Image;
                     panel15.BackColor = Color.FromArgb(Convert.ToInt32(ini.IniReadValue("Team", "Color")));
                     txtAway.BackColor = Color.FromArgb(Convert.ToInt32(ini.IniReadValue("Team", "Color")));
@@ -471,8 +471,8 @@ namespace SolneVan
                 Ini.IniFile ini = new Ini.IniFile(saveFileDialog4.FileName + ".ini");
                 ini.IniWriteValue("Team", "Name", txtHome.Text);
                 Ini.IniFile ini2 = new Ini.IniFile(Environment.GetFolderPath(Environment.SpecialFolder.Personal).ToString() + "/Evvidex Volleyball Scoreboard/settings.ini");
-                ini.IniWriteValue("Team", "Picture", ini2.IniReadValue("Pictures", "Home").ToString());
-                ini.IniWriteValue("Team", "Color", ini2.IniReadValue("Pictures", "Home Color").ToString());
+                ini.IniWriteValue("Team", "Picture", ini2.IniReadValue("Pictures", "Home"));
+                ini.IniWriteValue("Team", "Color", ini2.IniReadValue("Pictures", "Home Color"));
                 teamDataSide = 0;
             }
             else if (teamDataSide == 2)
@@ -480,8 +480,8 @@ namespace SolneVan
                 Ini.IniFile ini = new Ini.IniFile(saveFileDialog4.FileName + ".ini");
                 ini.IniWriteValue("Team", "Name", txtAway.Text);
                 Ini.IniFile ini2 = new Ini.IniFile(Environment.GetFolderPath(Environment.SpecialFolder.Personal).ToString() + "/Evvidex Volleyball Scoreboard/settings.ini");
-                ini.IniWriteValue("Team", "Picture", ini2.IniReadValue("Pictures", "Away").ToString());
-                ini.IniWriteValue("Team", "Color", ini2.IniReadValue("Pictures", "Away Color").ToString());
+                ini.IniWriteValue("Team", "Picture", ini2.IniReadValue("Pictures", "Away"));
+                ini.IniWriteValue("Team", "Color", ini2.IniReadValue("Pictures", "Away Color"));
                 teamDataSide = 0;
             }
         }
@@ -524,8 +524,7 @@ namespace SolneVan
 
         private void btnNewGame_Click(object sender, EventArgs e)
         {
-            DialogResult sure = MessageBox.Show(Resources.NewGameWillBePrepared, Resources.btnNewGame, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-            if (sure == DialogResult.Yes)
+            if (MessageBox.Show(Resources.NewGameWillBePrepared, Resources.btnNewGame, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
             {
 
                 StartNewGame();
@@ -689,9 +688,7 @@ namespace SolneVan
                 catch
                 {
 
-                    DialogResult ques = MessageBox.Show("App will restart and configure web remote control.\nThis process is required only once.\nConfirm?", "Confirm", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-
-                    if (ques == DialogResult.Yes)
+                    if (MessageBox.Show("App will restart and configure web remote control.\nThis process is required only once.\nConfirm?", "Confirm", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                     {
                         WindowsPrincipal principal = new WindowsPrincipal(WindowsIdentity.GetCurrent());
                         bool elevated = principal.IsInRole(WindowsBuiltInRole.Administrator);
@@ -772,7 +769,7 @@ namespace SolneVan
                 lblWebRemoteStatus.Text = "Last transmission status: OK";
                 lblWebRemoteStatus.ForeColor = Color.Green;
                 string pinandbutton = txtWebRemoteSetText.Text;
-                string buttontask = pinandbutton.Substring(pinandbutton.IndexOf(webRemoteKey) + 4, pinandbutton.Length - pinandbutton.IndexOf(webRemoteKey) - 4);
+                string buttontask = pinandbutton.Substring(pinandbutton.IndexOf(webRemoteKey) + webRemoteKey.Length, pinandbutton.Length - pinandbutton.IndexOf(webRemoteKey) - webRemoteKey.Length);
 
                 if (buttontask == "mcs") //Main clock start
                 {
@@ -838,8 +835,7 @@ namespace SolneVan
 
                 if (buttontask.StartsWith("crc")) // clockreset correction
                 {
-                    string ss = buttontask.Substring(3, buttontask.Length - 3);
-                    label1.Text = ss.Replace("c", ":");
+                    label1.Text = buttontask.Substring(3, buttontask.Length - 3).Replace("c", ":");
 
                 }
             }
@@ -969,8 +965,8 @@ namespace SolneVan
         {
             try
             {
-                pictureBox13.Image = Image.FromFile(openFileDialog6.FileName.ToString());
-                imagePath = openFileDialog6.FileName.ToString();
+                pictureBox13.Image = Image.FromFile(openFileDialog6.FileName);
+                imagePath = openFileDialog6.FileName;
             }
             catch { }
         }

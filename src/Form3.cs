@@ -442,7 +442,7 @@ namespace SolneVan
             grpSound.Text = Properties.Resources.grpSound;
             lblHorn.Text = Properties.Resources.lblHorn;
             tabVideo.Text = Properties.Resources.tabVideo;
-            tabLanguage.Text = Properties.Resources.tabLanguage; ;
+            tabLanguage.Text = Properties.Resources.tabLanguage;
             btnVideoAdd.Text = Properties.Resources.btnVideoAdd;
             btnVideoDelete.Text = Properties.Resources.btnVideoDelete;
             lblVideoWillPlay.Text = Properties.Resources.lblVideoWillPlay;
